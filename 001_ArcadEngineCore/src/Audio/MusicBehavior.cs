@@ -1,0 +1,12 @@
+namespace ArcadEngine.Core.Audio
+{
+    /// <summary>
+    /// What a screen does with background music when it first runs.
+    /// </summary>
+    public enum MusicBehavior
+    {
+        KeepPlayingCurrent,
+        Stop,
+        StartNew
+    }
+}

@@ -1,0 +1,25 @@
+using FlatRedBall.Math.Geometry;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace ArcadEngine.Core
+{
+	/// <summary>
+	/// Drawn slightly behind Z zero, with a round hit area.
+	/// </summary>
+	public class Item : Entity
+	{
+		public Item(Texture2D texture) : base(texture)
+		{
+			SetCollisionBounds();
+			Z = -0.1f;
+		}
+
+		private void SetCollisionBounds()
+		{
+			Circle circle = new Circle();
+			// Radius equals the full texture width, e.g. a 32-pixel texture gives radius 32.
+			circle.Radius = Texture.Width;
+			SetCollision(circle);
+		}
+	}
+}
