@@ -45,7 +45,9 @@ namespace ArcadEngine.Core.Audio
             // Full volume, no pitch shift, centered pan; throws if the name was never loaded by
             // Initialize.
             SoundEffectInstance playingInstace =
-                audioAssets[audioAssetName].Play(1f, 0f, 0f, loop);
+                audioAssets[audioAssetName].CreateInstance();
+            playingInstace.IsLooped = loop;
+            playingInstace.Play();
 
             // Replaces any earlier instance for this name, so only the latest one can be stopped
             // later.

@@ -12,7 +12,7 @@ namespace DemoGame.Screens
             : base(scnFileName, contentManagerName)
 		{
             // Set Music Properties here
-            MusicBehavior = MusicBehavior.LoopAssetName;
+            MusicBehavior = MusicBehavior.StartNew;
             // Must match AudioAssetNames.MusicmscCredits, which is in the loaded audio list.
             MusicAssetName = "mscCredits";
             PlayMusicInLoop = true;

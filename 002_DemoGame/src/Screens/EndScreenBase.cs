@@ -12,7 +12,7 @@ namespace DemoGame.Screens
             : base(scnFileName, contentManagerName)
 		{
             // Set Music Properties here
-            MusicBehavior = MusicBehavior.LoopAssetName;
+            MusicBehavior = MusicBehavior.StartNew;
             // Must match AudioAssetNames.MusicmscEnd; both win screens inherit this music.
             MusicAssetName = "mscEnd";
             PlayMusicInLoop = true;

@@ -12,7 +12,7 @@ namespace DemoGame.Screens
             : base(scnFileName, contentManagerName)
 		{
             // Set Music Properties here
-            MusicBehavior = MusicBehavior.NoMusic;
+            MusicBehavior = MusicBehavior.Stop;
 
             // This screen plays no music, but it still draws the background when asked.
             if(createBackgroundPicture ==  true)
