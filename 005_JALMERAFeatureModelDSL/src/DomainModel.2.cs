@@ -83,7 +83,7 @@ namespace JALMERA.FeatureModelDSL
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResource(@"JALMERA.FeatureModelDSL.Constrains/SourceFeature.DisplayName", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResource(@"JALMERA.FeatureModelDSL.Constrains/SourceFeature.Description", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.DomainObjectId("24f0d74a-bc8c-4122-9d43-3a400a47b8e6")]
-		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.SourceRole, PropertyName = "ConstrainedFeatures", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.Constrains/SourceFeature.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName = "ConstrainedFeatures", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.Constrains/SourceFeature.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		public virtual global::JALMERA.FeatureModelDSL.Feature SourceFeature
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
@@ -125,7 +125,7 @@ namespace JALMERA.FeatureModelDSL
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResource(@"JALMERA.FeatureModelDSL.Constrains/TargetFeature.DisplayName", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResource(@"JALMERA.FeatureModelDSL.Constrains/TargetFeature.Description", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.DomainObjectId("eefdccdd-6722-489a-8b91-274eef157daa")]
-		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.TargetRole, PropertyName = "ConstrainedBy", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.Constrains/TargetFeature.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName = "ConstrainedBy", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.Constrains/TargetFeature.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		public virtual global::JALMERA.FeatureModelDSL.Feature TargetFeature
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
@@ -439,7 +439,7 @@ namespace JALMERA.FeatureModelDSL
 		/// <summary>
 		/// The role for the source side of the FeatureModelHasFeatureModelElements domain relationship.
 		/// </summary>
-		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.SourceRole, PropertyName = "FeatureModelElements", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModel.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.OneMany)]
+		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName = "FeatureModelElements", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModel.PropertyDisplayName", PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.OneMany)]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResource(@"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModel.DisplayName", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResource(@"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModel.Description", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.DomainObjectId("0a244800-a887-4208-9b82-259a87fbb4b5")]
@@ -489,7 +489,7 @@ namespace JALMERA.FeatureModelDSL
 		/// <summary>
 		/// The role for the target side of the FeatureModelHasFeatureModelElements domain relationship.
 		/// </summary>
-		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.TargetRole, PropertyName = "FeatureModel", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModelElement.PropertyDisplayName", PropagatesDelete = true, PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
+		[Microsoft.VisualStudio.Modeling.DomainRole(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName = "FeatureModel", PropertyDisplayNameKey = @"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModelElement.PropertyDisplayName", PropagatesDelete = true, PropagatesCopy = Microsoft.VisualStudio.Modeling.PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, Multiplicity = Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectId("47eb23e4-89ee-4ed7-b722-e3cd75e477fb")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResource(@"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModelElement.DisplayName", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResource(@"JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements/FeatureModelElement.Description", typeof(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel), @"JALMERA.FeatureModelDSL.GeneratedCode.DomainModelResx")]

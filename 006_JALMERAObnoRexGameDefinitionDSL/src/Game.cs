@@ -206,7 +206,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			{
 				validationContext.LogError(
 					"Unreachable screens found.",
-					"GD005",
+					"GD006",
 					unvisitedScreens.ToArray());
 			}
 		}

@@ -24,8 +24,8 @@ public class Inheritance : global::Microsoft.VisualStudio.Modeling.ElementLink
 		:
 			base(
 				(source != null) ? source.Partition : null,
-				new global::Microsoft.VisualStudio.Modeling.RoleAssignment(global::JALMERA.ObnoRex.GameDefinitionDSL.Inheritance.SourceScreenDomainRoleId, source),
-				new global::Microsoft.VisualStudio.Modeling.RoleAssignment(global::JALMERA.ObnoRex.GameDefinitionDSL.Inheritance.TargetScreenDomainRoleId, target))
+				new global::Microsoft.VisualStudio.Modeling.RoleAssignment[]{ new global::Microsoft.VisualStudio.Modeling.RoleAssignment(global::JALMERA.ObnoRex.GameDefinitionDSL.Inheritance.SourceScreenDomainRoleId, source),
+				new global::Microsoft.VisualStudio.Modeling.RoleAssignment(global::JALMERA.ObnoRex.GameDefinitionDSL.Inheritance.TargetScreenDomainRoleId, target)}, null)
 	{
 	}
 

@@ -315,7 +315,6 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 	[global::System.Diagnostics.DebuggerDisplay("{GetType().Name,nq} (Name = {namePropertyStorage})")]
 	[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("JALMERA.ObnoRex.InputMappingDSL.InputMappingCollection.Description", typeof(global::JALMERA.ObnoRex.InputMappingDSL.InputMappingDSLDomainModel), "JALMERA.ObnoRex.InputMappingDSL.GeneratedCode.DomainModelResx")]
 	[global::Microsoft.VisualStudio.Modeling.Validation.ValidationStateAttribute(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
-	[global::Microsoft.VisualStudio.Modeling.Validation.ValidationStateAttribute(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
 	public class InputMappingCollection : global::Microsoft.VisualStudio.Modeling.ModelElement
 	{
 		#region DomainClass Id

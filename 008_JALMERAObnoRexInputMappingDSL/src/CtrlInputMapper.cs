@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.Xna.Framework.Input;
+using Keys = Microsoft.Xna.Framework.Input.Keys;
 using Microsoft.VisualStudio.Modeling.Shell;
 using System.IO;
 using EnvDTE;
@@ -256,10 +257,10 @@ namespace JALMERA.ObnoRex.InputMappingDSL
         /// </summary>
         void UpdateTargetPlayers()
         {
-            if (IsPlayerValueAndCheckboxOutOfSync(Players.PlayerOne, chkPlayer1)
-                    || IsPlayerValueAndCheckboxOutOfSync(Players.PlayerTwo, chkPlayer2)
-                    || IsPlayerValueAndCheckboxOutOfSync(Players.PlayerThree, chkPlayer3)
-                    || IsPlayerValueAndCheckboxOutOfSync(Players.PlayerFour, chkPlayer4)
+            if (IsPlayerValueAndCheckboxOutOfSync(Players.Player1, chkPlayer1)
+                    || IsPlayerValueAndCheckboxOutOfSync(Players.Player2, chkPlayer2)
+                    || IsPlayerValueAndCheckboxOutOfSync(Players.Player3, chkPlayer3)
+                    || IsPlayerValueAndCheckboxOutOfSync(Players.Player4, chkPlayer4)
                     )
             {
                 using (Transaction tx = this.InputMappingCollection.Store.TransactionManager.BeginTransaction())
@@ -270,19 +271,19 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 
                     if (chkPlayer1.Checked)
                     {
-                        this.InputMappingCollection.TargetPlayers |= Players.PlayerOne;
+                        this.InputMappingCollection.TargetPlayers |= Players.Player1;
                     }
                     if (chkPlayer2.Checked)
                     {
-                        this.InputMappingCollection.TargetPlayers |= Players.PlayerTwo;
+                        this.InputMappingCollection.TargetPlayers |= Players.Player2;
                     }
                     if (chkPlayer3.Checked)
                     {
-                        this.InputMappingCollection.TargetPlayers |= Players.PlayerThree;
+                        this.InputMappingCollection.TargetPlayers |= Players.Player3;
                     }
                     if (chkPlayer4.Checked)
                     {
-                        this.InputMappingCollection.TargetPlayers |= Players.PlayerFour;
+                        this.InputMappingCollection.TargetPlayers |= Players.Player4;
                     }
                     tx.Commit();
                 }
@@ -296,10 +297,11 @@ namespace JALMERA.ObnoRex.InputMappingDSL
         /// </summary>
         void LoadTargetPlayers()
         {
-            chkPlayer1.Checked = (this.InputMappingCollection.TargetPlayers & Players.PlayerOne) == Players.PlayerOne;
-            chkPlayer2.Checked = (this.InputMappingCollection.TargetPlayers & Players.PlayerTwo) == Players.PlayerTwo;
-            chkPlayer3.Checked = (this.InputMappingCollection.TargetPlayers & Players.PlayerThree) == Players.PlayerThree;
-            chkPlayer4.Checked = (this.InputMappingCollection.TargetPlayers & Players.PlayerFour) == Players.PlayerFour;
+            Players targetPlayers = this.InputMappingCollection.TargetPlayers;
+            chkPlayer1.Checked = (targetPlayers & Players.Player1) == Players.Player1;
+            chkPlayer2.Checked = (targetPlayers & Players.Player2) == Players.Player2;
+            chkPlayer3.Checked = (targetPlayers & Players.Player3) == Players.Player3;
+            chkPlayer4.Checked = (targetPlayers & Players.Player4) == Players.Player4;
         }
 
         #endregion

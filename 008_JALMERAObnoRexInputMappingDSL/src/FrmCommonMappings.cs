@@ -90,18 +90,18 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 
 		private void LeftAnalogToArrowKeys(InputMappingCollection inputMappingCollection)
 		{
-			AddMapping(Xbox360ControllerButton.LeftStickLeft, Keys.Left);
-			AddMapping(Xbox360ControllerButton.LeftStickRight, Keys.Right);
-			AddMapping(Xbox360ControllerButton.LeftStickUp, Keys.Up);
-			AddMapping(Xbox360ControllerButton.LeftStickDown, Keys.Down);
+			AddMapping(Xbox360ControllerButton.LeftAnalogLeft, Keys.Left);
+			AddMapping(Xbox360ControllerButton.LeftAnalogRight, Keys.Right);
+			AddMapping(Xbox360ControllerButton.LeftAnalogUp, Keys.Up);
+			AddMapping(Xbox360ControllerButton.LeftAnalogDown, Keys.Down);
 		}
 
 		private void RightAnalogToArrowKeys(InputMappingCollection inputMappingCollection)
 		{
-			AddMapping(Xbox360ControllerButton.RightStickLeft, Keys.Left);
-			AddMapping(Xbox360ControllerButton.RightStickRight, Keys.Right);
-			AddMapping(Xbox360ControllerButton.RightStickUp, Keys.Up);
-			AddMapping(Xbox360ControllerButton.RightStickDown, Keys.Down);
+			AddMapping(Xbox360ControllerButton.RightAnalogLeft, Keys.Left);
+			AddMapping(Xbox360ControllerButton.RightAnalogRight, Keys.Right);
+			AddMapping(Xbox360ControllerButton.RightAnalogUp, Keys.Up);
+			AddMapping(Xbox360ControllerButton.RightAnalogDown, Keys.Down);
 		}
 
 		private void DPadToArrowKeys(InputMappingCollection inputMappingCollection)
@@ -114,18 +114,18 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 
 		private void LeftAnalogToWasd(InputMappingCollection inputMappingCollection)
 		{
-			AddMapping(Xbox360ControllerButton.LeftStickLeft, Keys.A);
-			AddMapping(Xbox360ControllerButton.LeftStickRight, Keys.D);
-			AddMapping(Xbox360ControllerButton.LeftStickUp, Keys.W);
-			AddMapping(Xbox360ControllerButton.LeftStickDown, Keys.S);
+			AddMapping(Xbox360ControllerButton.LeftAnalogLeft, Keys.A);
+			AddMapping(Xbox360ControllerButton.LeftAnalogRight, Keys.D);
+			AddMapping(Xbox360ControllerButton.LeftAnalogUp, Keys.W);
+			AddMapping(Xbox360ControllerButton.LeftAnalogDown, Keys.S);
 		}
 
 		private void RightAnalogToWasd(InputMappingCollection inputMappingCollection)
 		{
-			AddMapping(Xbox360ControllerButton.RightStickLeft, Keys.A);
-			AddMapping(Xbox360ControllerButton.RightStickRight, Keys.D);
-			AddMapping(Xbox360ControllerButton.RightStickUp, Keys.W);
-			AddMapping(Xbox360ControllerButton.RightStickDown, Keys.S);
+			AddMapping(Xbox360ControllerButton.RightAnalogLeft, Keys.A);
+			AddMapping(Xbox360ControllerButton.RightAnalogRight, Keys.D);
+			AddMapping(Xbox360ControllerButton.RightAnalogUp, Keys.W);
+			AddMapping(Xbox360ControllerButton.RightAnalogDown, Keys.S);
 		}
 
 		private void DPadToWasd(InputMappingCollection inputMappingCollection)

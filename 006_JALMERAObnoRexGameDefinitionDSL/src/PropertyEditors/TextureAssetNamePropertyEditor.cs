@@ -41,7 +41,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
             listBox.Click += new EventHandler(listBox_Click);
             listBox.BorderStyle = BorderStyle.None;
 
-            List<string> textureAssetNames = DteHelper.GetAssetNamesUnderContentSubfolder(screen.Game.TextureContentSubDirectory);
+            List<string> textureAssetNames = DteHelper.GetAssetNamesUnderContentSubfolder(GetContentSubDirectory(screen.Game));
             foreach (var textureAssetName in textureAssetNames)
             {
                 listBox.Items.Add(textureAssetName);
@@ -56,6 +56,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
 
             // If nothing was selected this returns null, which clears the property.
             return listBox.SelectedItem;            
+        }
+
+        protected virtual string GetContentSubDirectory(Game game)
+        {
+            return game.TextureContentSubDirectory;
         }
 
         void listBox_Click(object sender, EventArgs e)
