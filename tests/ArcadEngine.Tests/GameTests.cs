@@ -57,7 +57,12 @@ namespace ArcadEngine.Tests
         public void MainScreen_StopsMusicAndSoonNamesAWinner()
         {
             demo.Show("DemoGame.Screens.StartScreen");
-            demo.Show("DemoGame.Screens.MainScreen");
+            // Its random checks may name a winner on the very first frame: show it again until it stays.
+            do
+            {
+                demo.Show("DemoGame.Screens.MainScreen");
+            }
+            while (!(ScreenManager.CurrentScreen is MainScreen));
             Assert.True(demo.Shows("bgMain"));
             Assert.Equal(string.Empty, Arcade2DGame.CurrentMusicAssetName);
 
