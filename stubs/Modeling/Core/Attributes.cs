@@ -21,7 +21,6 @@ namespace Microsoft.VisualStudio.Modeling
 	public sealed class DomainRelationshipAttribute : Attribute
 	{
 		public bool IsEmbedding { get; set; }
-		public bool AllowsDuplicates { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
@@ -35,7 +34,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public bool PropagatesDelete { get; set; }
 		/// <summary>Either a bool or a PropagatesCopyOption, as the generated code of different template versions gives it.</summary>
 		public object PropagatesCopy { get; set; }
-		public bool IsPropertyGenerator { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]

@@ -357,8 +357,6 @@ namespace Microsoft.VisualStudio.Modeling
 			return info;
 		}
 
-		public DomainRelationshipInfo FindDomainRelationship(Guid domainRelationshipId) { return FindDomainClass(domainRelationshipId) as DomainRelationshipInfo; }
-
 		public DomainRoleInfo GetDomainRole(Guid domainRoleId)
 		{
 			DomainRoleInfo info = FindDomainRole(domainRoleId);

@@ -301,10 +301,6 @@ namespace Microsoft.VisualStudio.Modeling
 			this.sourceRole = DomainRoleInfo.Find(sourceElement, sourceDomainRoleId);
 		}
 
-		public ModelElement SourceElement { get { return sourceElement; } }
-		public DomainRoleInfo SourceDomainRole { get { return sourceRole; } }
-		public DomainRoleInfo TargetDomainRole { get { return sourceRole.OppositeDomainRole; } }
-
 		private List<T> Items
 		{
 			get
