@@ -336,6 +336,56 @@ namespace JALMERA.FeatureModelDSL
 		}
 
 		#endregion
+
+		#region Merge overrides
+
+		/// <summary>
+		/// A Feature or Alternative prototype (a FeatureModelElement) dropped from the toolbox may be merged into the model.
+		/// </summary>
+		protected override bool CanMerge(Microsoft.VisualStudio.Modeling.ProtoElementBase rootElement, Microsoft.VisualStudio.Modeling.ElementGroupPrototype elementGroupPrototype)
+		{
+			if (elementGroupPrototype == null) throw new global::System.ArgumentNullException("elementGroupPrototype");
+			if (rootElement != null && this.Partition.DomainDataDirectory.GetDomainClass(rootElement.DomainClassId).IsDerivedFrom(global::JALMERA.FeatureModelDSL.FeatureModelElement.DomainClassId))
+			{
+				return true;
+			}
+			return base.CanMerge(rootElement, elementGroupPrototype);
+		}
+
+		/// <summary>
+		/// Embeds a merged element through FeatureModelHasFeatureModelElements.
+		/// </summary>
+		protected override void MergeRelate(Microsoft.VisualStudio.Modeling.ModelElement sourceElement, Microsoft.VisualStudio.Modeling.ElementGroup elementGroup)
+		{
+			if (sourceElement == null) throw new global::System.ArgumentNullException("sourceElement");
+			global::JALMERA.FeatureModelDSL.FeatureModelElement element = sourceElement as global::JALMERA.FeatureModelDSL.FeatureModelElement;
+			if (element != null)
+			{
+				this.FeatureModelElements.Add(element);
+				return;
+			}
+			base.MergeRelate(sourceElement, elementGroup);
+		}
+
+		/// <summary>
+		/// Breaks the links added in MergeRelate.
+		/// </summary>
+		protected override void MergeDisconnect(Microsoft.VisualStudio.Modeling.ModelElement sourceElement)
+		{
+			if (sourceElement == null) throw new global::System.ArgumentNullException("sourceElement");
+			global::JALMERA.FeatureModelDSL.FeatureModelElement element = sourceElement as global::JALMERA.FeatureModelDSL.FeatureModelElement;
+			if (element != null)
+			{
+				foreach (global::JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements link in global::JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements.GetLinks(this, element))
+				{
+					link.Delete(global::JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements.FeatureModelDomainRoleId, global::JALMERA.FeatureModelDSL.FeatureModelHasFeatureModelElements.FeatureModelElementDomainRoleId);
+				}
+				return;
+			}
+			base.MergeDisconnect(sourceElement);
+		}
+
+		#endregion
 	}
 	#endregion
 

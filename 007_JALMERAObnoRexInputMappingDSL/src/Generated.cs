@@ -388,6 +388,7 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 		/// Validates that the Name property is not set to an empty string
 		/// Defined by: Name custom property of the InputMappingCollection domain class
 		/// </summary>
+		[global::Microsoft.VisualStudio.Modeling.Validation.ValidationMethodAttribute()]
 		public void ValidateName(global::Microsoft.VisualStudio.Modeling.Validation.ValidationContext validationContext)
 		{
 			// Null and the empty string are treated alike. A name made only of spaces passes this
@@ -401,6 +402,7 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 		/// Validates that the Namespace property is not set to an empty string
 		/// Defined by: Namespace custom property of the InputMappingCollection domain class
 		/// </summary>
+		[global::Microsoft.VisualStudio.Modeling.Validation.ValidationMethodAttribute()]
 		public void ValidateNamespace(global::Microsoft.VisualStudio.Modeling.Validation.ValidationContext validationContext)
 		{
 			// As with the name, a namespace made only of spaces is accepted here.

@@ -3,10 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using JALMERA.FeatureModelDSL;
 using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 
 namespace DslHost
@@ -35,7 +37,7 @@ namespace DslHost
             services = new HostServices(DteStandIn.StandInDte.Create(project, path =>
             {
                 Console.WriteLine("DTE opened " + path);
-                Form other = CreateEditor(path, services);
+                Form other = CreateEditor(path, services, new string[0]);
                 if (other != null)
                 {
                     other.Show();
@@ -43,7 +45,7 @@ namespace DslHost
             }));
             Microsoft.VisualStudio.Shell.ServiceProvider.GlobalProvider = services;
 
-            Form form = CreateEditor(fileName, services);
+            Form form = CreateEditor(fileName, services, args);
             if (form == null)
             {
                 return 1;
@@ -54,9 +56,10 @@ namespace DslHost
 
         /// <summary>
         /// Loads the model and its diagram into a new store (null when the load fails) and gives
-        /// the window that edits them; closing it saves both files.
+        /// the window that edits them; closing it saves both files. The toolbox actions among the
+        /// arguments are done first.
         /// </summary>
-        private static Form CreateEditor(string fileName, IServiceProvider services)
+        private static Form CreateEditor(string fileName, IServiceProvider services, string[] args)
         {
             Store store = new Store(services, typeof(CoreDesignSurfaceDomainModel), typeof(FeatureModelDSLDomainModel));
             FeatureModelDSLDomainModel.EnableDiagramRules(store);
@@ -78,6 +81,7 @@ namespace DslHost
                 return null;
             }
             FeatureModelDSLDiagram diagram = (FeatureModelDSLDiagram)PresentationViewsSubject.GetPresentation(model)[0];
+            DoAction(args, model, diagram, services);
             DiagramView view = new DiagramView(diagram);
 
             Form form = new Form();
@@ -137,6 +141,57 @@ namespace DslHost
                 Console.WriteLine(saveResult.Failed ? "Not saved." : "Saved " + fileName + " and " + diagramFileName);
             };
             return form;
+        }
+
+        /// <summary>
+        /// The toolbox's part: --add-feature Name Parent and --add-alternative Parent drop the
+        /// Feature or Alternative tool on the diagram and draw a Connect connector from the parent
+        /// to it; --constrain Source Target draws with the Constraint tool.
+        /// </summary>
+        private static void DoAction(string[] args, FeatureModel model, FeatureModelDSLDiagram diagram, IServiceProvider services)
+        {
+            int at;
+            bool connected;
+            if ((at = Array.IndexOf(args, "--add-feature")) >= 0 && at + 2 < args.Length)
+            {
+                string name = args[at + 1];
+                ModelElement added = Toolbox.Drop(model, Tool(services, "Feature"), e => ((Feature)e).Name = name);
+                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, args[at + 2]), added);
+            }
+            else if ((at = Array.IndexOf(args, "--add-alternative")) >= 0 && at + 1 < args.Length)
+            {
+                ModelElement added = Toolbox.Drop(model, Tool(services, "Alternative"), e => { });
+                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, args[at + 1]), added);
+            }
+            else if ((at = Array.IndexOf(args, "--constrain")) >= 0 && at + 2 < args.Length)
+            {
+                connected = Toolbox.Draw(diagram, Tool(services, "Constraint"), FindFeature(model, args[at + 1]), FindFeature(model, args[at + 2]));
+            }
+            else
+            {
+                return;
+            }
+            Console.WriteLine(connected ? "connected" : "refused");
+        }
+
+        /// <summary>
+        /// A toolbox item as the IDE asks the designer's helper for it: built in a store of its
+        /// own, in a transaction that is never committed.
+        /// </summary>
+        private static ModelingToolboxItem Tool(IServiceProvider services, string name)
+        {
+            Store toolboxStore = new Store(services, typeof(FeatureModelDSLDomainModel));
+            using (toolboxStore.TransactionManager.BeginTransaction("CreateToolboxItems"))
+            {
+                return new FeatureModelDSLToolboxHelper(services).GetToolboxItem("JALMERA.FeatureModelDSL." + name + "ToolboxItem", toolboxStore);
+            }
+        }
+
+        private static Feature FindFeature(FeatureModel model, string name)
+        {
+            Feature feature = model.FeatureModelElements.OfType<Feature>().FirstOrDefault(f => f.Name == name);
+            if (feature == null) throw new ArgumentException("No feature named " + name);
+            return feature;
         }
 
         /// <summary>

@@ -30,6 +30,7 @@ namespace DslHost
             "      the diagram's shapes, do the action, save (to --save, else in place). Actions:\n" +
             "        --add <NewScreen> <FromScreen>      drop the toolbox's Screen on the diagram and draw a\n" +
             "                                            transition to it with the Transition tool\n" +
+            "        --inherit <Screen> <BaseScreen>     draw with the Inheritance tool\n" +
             "        --edit-trigger <Source> <Target>    the transition's Trigger editor (dialog)\n" +
             "        --edit-texture <Screen>             the screen's BackgroundAssetName editor (drop-down)\n" +
             "        --edit-music <Screen>               the screen's MusicAssetName editor (drop-down)\n" +
@@ -160,7 +161,11 @@ namespace DslHost
                 AddScreen(game, diagram, Option(args, "--add", 0), Option(args, "--add", 1));
                 return;
             }
-            if (Option(args, "--edit-trigger", 1) != null)
+            if (Option(args, "--inherit", 1) != null)
+            {
+                Inherit(game, diagram, Option(args, "--inherit", 0), Option(args, "--inherit", 1));
+            }
+            else if (Option(args, "--edit-trigger", 1) != null)
             {
                 Transition transition = Transition.GetLink(FindScreen(game, Option(args, "--edit-trigger", 0)), FindScreen(game, Option(args, "--edit-trigger", 1)));
                 EditProperty(transition, "Trigger", new TransitionTriggerPropertyEditor(), null, delegate { return transition.Trigger; });
@@ -203,37 +208,23 @@ namespace DslHost
             ModelingToolboxItem screenItem = items.First(i => i.Id == "ScreenToolboxItem");
             ModelingToolboxItem transitionItem = items.First(i => i.Id == "TransitionToolboxItem");
 
-            ElementOperations operations = new ElementOperations(store, store.DefaultPartition);
-            Screen added;
-            using (Transaction t = store.TransactionManager.BeginTransaction("Drop " + screenItem.DisplayName))
-            {
-                ElementGroup group = operations.Merge(game, screenItem.Prototype);
-                added = (Screen)group.RootElements[0];
-                added.Name = newName;
-                t.Commit();
-            }
+            Screen added = (Screen)Toolbox.Drop(game, screenItem, e => ((Screen)e).Name = newName);
             Console.WriteLine("Dropped {0}: screen {1}", screenItem.DisplayName, added.Name);
 
-            // The Transition tool: selected in the toolbox, the mouse enters the diagram, and the
-            // gesture goes from the source shape to the new one.
-            ToolboxItem selected = transitionItem;
-            DiagramView view = new DiagramView(diagram);
-            view.Toolbox = DteStandIn.StandInProxy.Create<IToolboxService>(new Dictionary<string, Func<object[], object>>
-            {
-                { "GetSelectedToolboxItem", a => selected },
-                { "SelectedToolboxItemUsed", a => { selected = null; return null; } },
-            });
-            diagram.OnViewMouseEnter(new DiagramPointEventArgs(view.DiagramClientView, PointD.Empty));
-            ConnectAction action = view.DiagramClientView.ActiveMouseAction as ConnectAction;
-            bool connected = action != null && action.Connect(ShapeOf(diagram, FindScreen(game, fromName)), ShapeOf(diagram, added));
+            bool connected = Toolbox.Draw(diagram, transitionItem, FindScreen(game, fromName), added);
             Console.WriteLine("{0} {1} -> {2}: {3}", transitionItem.DisplayName, fromName, newName, connected ? "connected" : "refused");
             Validate(store);
             PrintDiagram(diagram);
         }
 
-        private static ShapeElement ShapeOf(Diagram diagram, ModelElement element)
+        /// <summary>
+        /// Draws an inheritance from a screen to its base screen with the Inheritance tool.
+        /// </summary>
+        private static void Inherit(Game game, GameDefinitionDSLDiagram diagram, string screenName, string baseName)
         {
-            return diagram.NestedChildShapes.First(s => s.ModelElement == element);
+            ModelingToolboxItem inheritanceItem = new GameDefinitionDSLToolboxHelper(game.Store).CreateToolboxItems().First(i => i.Id == "InheritanceToolboxItem");
+            bool connected = Toolbox.Draw(diagram, inheritanceItem, FindScreen(game, screenName), FindScreen(game, baseName));
+            Console.WriteLine("{0} {1} -> {2}: {3}", inheritanceItem.DisplayName, screenName, baseName, connected ? "connected" : "refused");
         }
 
         /// <summary>
@@ -244,7 +235,7 @@ namespace DslHost
         private static void EditProperty(ModelElement element, string propertyName, UITypeEditor editor, Action<object> set, Func<object> get)
         {
             Diagram diagram = element.Store.ElementDirectory.FindElements<Diagram>().First();
-            ShapeElement selection = ShapeOf(diagram, element);
+            ShapeElement selection = Toolbox.ShapeOf(diagram, element);
             EditorContext context = new EditorContext(selection);
             object oldValue = get();
             Console.WriteLine("Editing {0}.{1} ({2} editor) = {3}", Describe(element), propertyName, editor.GetEditStyle(context), oldValue);

@@ -21,7 +21,8 @@ namespace DslHost
             Console.Error.WriteLine("  DslHost inputmapping <file.im> [--project <project folder>]   edit an input mapping, saved on close");
             Console.Error.WriteLine("  DslHost inputmapping --template <file.tt>                    run a text template, print its output");
             Console.Error.WriteLine("  DslHost gamedefinition <file.gamedef> [--project <project folder>] [--save <file>] [action]   open, validate, act, save (no file: all options)");
-            Console.Error.WriteLine("  DslHost featuremodel <file.fm> [--project <project folder>]   edit a feature model and its diagram, saved on close");
+            Console.Error.WriteLine("  DslHost featuremodel <file.fm> [--project <project folder>] [--add-feature <Name> <Parent> | --add-alternative <Parent> | --constrain <Source> <Target>]");
+            Console.Error.WriteLine("      edit a feature model and its diagram after the toolbox action, saved on close");
             return 2;
         }
     }

@@ -11,6 +11,7 @@ using DteStandIn;
 using JALMERA.FeatureModelDSL;
 using JALMERA.FeatureModelDSL.CustomTypeEditors;
 using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Xunit;
 
@@ -358,6 +359,26 @@ namespace FeatureModelDSL.Tests
             Assert.Equal("Feature Model DSL", FeatureModelDSLToolboxHelper.DefaultToolboxTabName);
             InvalidOperationException error = Assert.Throws<InvalidOperationException>(() => toolbox.GetToolboxItemData("JALMERA.FeatureModelDSL.Nothing", DataFormats.GetFormat(DataFormats.Serializable)));
             Assert.Equal("The toolbox item JALMERA.FeatureModelDSL.Nothing is unknown.", error.Message);
+        }
+
+        [Fact]
+        public void ToolboxFeatureDroppedOnTheModelIsEmbeddedAndGetsItsShape()
+        {
+            FeatureModelDSLDiagram diagram;
+            FeatureModel model = LoadCar(out diagram);
+            Store store = model.Store;
+            ModelingToolboxItem feature;
+            using (store.TransactionManager.BeginTransaction("Toolbox"))
+            {
+                feature = new FeatureModelDSLToolboxHelper(services).GetToolboxItem("JALMERA.FeatureModelDSL.FeatureToolboxItem", store);
+            }
+
+            ElementGroup group = null;
+            InTransaction(store, () => group = new ElementOperations(store, store.DefaultPartition).Merge(model, feature.Prototype));
+
+            Feature added = (Feature)group.RootElements.Single();
+            Assert.Same(model, added.FeatureModel);
+            Assert.Same(diagram, ShapeOf<FeatureShape>(added).Diagram);
         }
 
         #endregion

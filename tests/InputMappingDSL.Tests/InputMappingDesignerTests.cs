@@ -183,11 +183,13 @@ namespace InputMappingDSL.Tests
         }
 
         [Theory]
-        [InlineData("0", "IM01")]
-        [InlineData("Player2", "")]
-        public void Validation_OnOpenAndSave_ReportsIM01WhenNoPlayerIsTargeted(string targetPlayers, string codes)
+        [InlineData("name=\"Menu\" namespace=\"DemoGame\" targetPlayers=\"0\"", "IM01")]
+        [InlineData("name=\"Menu\" namespace=\"DemoGame\" targetPlayers=\"Player2\"", "")]
+        [InlineData("name=\"\" namespace=\"DemoGame\"", "IM02")]
+        [InlineData("name=\"Menu\"", "IM03")]
+        public void Validation_OnOpenAndSave_ReportsNoTargetPlayerEmptyNameAndEmptyNamespace(string rootAttributes, string codes)
         {
-            string file = WriteModel("name=\"Menu\" namespace=\"DemoGame\" targetPlayers=\"" + targetPlayers + "\"");
+            string file = WriteModel(rootAttributes);
             InputMappingDSLDocData docData = Open(file);
             string onOpen = string.Join(" ", docData.ValidationController.ValidationMessages.Select(m => m.Code));
 
