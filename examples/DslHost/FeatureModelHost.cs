@@ -10,6 +10,7 @@ using JALMERA.FeatureModelDSL;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
+using static DslHost.Program;
 
 namespace DslHost
 {
@@ -30,8 +31,7 @@ namespace DslHost
                 return 2;
             }
             string fileName = Path.GetFullPath(args[1]);
-            int index = Array.IndexOf(args, "--project");
-            string project = index >= 0 && index + 1 < args.Length ? args[index + 1] : Path.GetDirectoryName(fileName);
+            string project = Option(args, "--project", 0) ?? Path.GetDirectoryName(fileName);
 
             HostServices services = null;
             services = new HostServices(DteStandIn.StandInDte.Create(project, path =>
@@ -150,22 +150,21 @@ namespace DslHost
         /// </summary>
         private static void DoAction(string[] args, FeatureModel model, FeatureModelDSLDiagram diagram, IServiceProvider services)
         {
-            int at;
             bool connected;
-            if ((at = Array.IndexOf(args, "--add-feature")) >= 0 && at + 2 < args.Length)
+            if (Option(args, "--add-feature", 1) != null)
             {
-                string name = args[at + 1];
+                string name = Option(args, "--add-feature", 0);
                 ModelElement added = Toolbox.Drop(model, Tool(services, "Feature"), e => ((Feature)e).Name = name);
-                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, args[at + 2]), added);
+                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, Option(args, "--add-feature", 1)), added);
             }
-            else if ((at = Array.IndexOf(args, "--add-alternative")) >= 0 && at + 1 < args.Length)
+            else if (Option(args, "--add-alternative", 0) != null)
             {
                 ModelElement added = Toolbox.Drop(model, Tool(services, "Alternative"), e => { });
-                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, args[at + 1]), added);
+                connected = Toolbox.Draw(diagram, Tool(services, "Connect"), FindFeature(model, Option(args, "--add-alternative", 0)), added);
             }
-            else if ((at = Array.IndexOf(args, "--constrain")) >= 0 && at + 2 < args.Length)
+            else if (Option(args, "--constrain", 1) != null)
             {
-                connected = Toolbox.Draw(diagram, Tool(services, "Constraint"), FindFeature(model, args[at + 1]), FindFeature(model, args[at + 2]));
+                connected = Toolbox.Draw(diagram, Tool(services, "Constraint"), FindFeature(model, Option(args, "--constrain", 0)), FindFeature(model, Option(args, "--constrain", 1)));
             }
             else
             {

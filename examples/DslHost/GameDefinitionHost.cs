@@ -13,6 +13,7 @@ using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Screen = JALMERA.ObnoRex.GameDefinitionDSL.Screen;
+using static DslHost.Program;
 
 namespace DslHost
 {
@@ -92,12 +93,6 @@ namespace DslHost
                 }
             }
             return 0;
-        }
-
-        private static string Option(string[] args, string name, int index)
-        {
-            int at = Array.IndexOf(args, name);
-            return at >= 0 && at + 1 + index < args.Length ? args[at + 1 + index] : null;
         }
 
         private static void Print(SerializationResult result)

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using JALMERA.ObnoRex.InputMappingDSL;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Validation;
+using static DslHost.Program;
 
 namespace DslHost
 {
@@ -16,7 +17,7 @@ namespace DslHost
     {
         internal static int Run(string[] args)
         {
-            string template = Option(args, "--template");
+            string template = Option(args, "--template", 0);
             if (template != null)
             {
                 return RunTemplate(template);
@@ -26,14 +27,8 @@ namespace DslHost
                 Console.Error.WriteLine("DslHost inputmapping: give the model file.");
                 return 2;
             }
-            string project = Option(args, "--project");
+            string project = Option(args, "--project", 0);
             return Edit(args[1], project == null ? null : DteStandIn.StandInDte.Create(project));
-        }
-
-        private static string Option(string[] args, string name)
-        {
-            int index = Array.IndexOf(args, name);
-            return index >= 0 && index + 1 < args.Length ? args[index + 1] : null;
         }
 
         /// <summary>

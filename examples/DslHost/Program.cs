@@ -25,5 +25,15 @@ namespace DslHost
             Console.Error.WriteLine("      edit a feature model and its diagram after the toolbox action, saved on close");
             return 2;
         }
+
+        /// <summary>
+        /// The argument <paramref name="index"/> places after the option <paramref name="name"/>;
+        /// null when it is not given.
+        /// </summary>
+        internal static string Option(string[] args, string name, int index)
+        {
+            int at = Array.IndexOf(args, name);
+            return at >= 0 && at + 1 + index < args.Length ? args[at + 1 + index] : null;
+        }
     }
 }
