@@ -37,14 +37,13 @@ namespace ArcadEngine.Core
 
         public void SetRandomPositionInScreen()
         {
-            // Half the visible width at Z 0, plus the camera X; truncated to an integer.
-            int width = (int)(SpriteManager.Camera.X + SpriteManager.Camera.RelativeXEdgeAt(0));
-            int height = (int)(SpriteManager.Camera.Y + SpriteManager.Camera.RelativeYEdgeAt(0));
+            // Half the visible width at Z 0; truncated to an integer.
+            int width = (int)SpriteManager.Camera.RelativeXEdgeAt(0);
+            int height = (int)SpriteManager.Camera.RelativeYEdgeAt(0);
 
-            // Range is symmetric about the origin, so it only fits the view while the camera sits
-            // near 0; the upper bound is exclusive.
-            int x = FlatRedBallServices.Random.Next(-width, width);
-            int y = FlatRedBallServices.Random.Next(-height, height);
+            // Range is centred on the camera position; the upper bound is exclusive.
+            float x = SpriteManager.Camera.X + FlatRedBallServices.Random.Next(-width, width);
+            float y = SpriteManager.Camera.Y + FlatRedBallServices.Random.Next(-height, height);
 
             Position = new Vector3(x, y, 0);
             // Overrides the Z of 0 set just above, so every randomly placed entity lands at -0.1.

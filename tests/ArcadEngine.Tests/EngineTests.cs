@@ -98,18 +98,18 @@ namespace ArcadEngine.Tests
         }
 
         [Fact]
-        public void Entity_RandomPositionIsWholeUnitsWithinTheViewAtZeroAroundTheOrigin()
+        public void Entity_RandomPositionIsWholeUnitsWithinTheViewAtZeroAroundTheCamera()
         {
-            float cameraX = 10;
+            float cameraX = -1000;
             SpriteManager.Camera.X = cameraX;
             var entity = new Entity(new Texture2D(demo.Game.GraphicsDevice, 8, 8));
-            int width = (int)(cameraX + SpriteManager.Camera.RelativeXEdgeAt(0));
+            int width = (int)SpriteManager.Camera.RelativeXEdgeAt(0);
             int height = (int)SpriteManager.Camera.RelativeYEdgeAt(0);
 
             for (int i = 0; i < 200; i++)
             {
                 entity.SetRandomPositionInScreen();
-                Assert.InRange(entity.Position.X, -width, width - 1);
+                Assert.InRange(entity.Position.X, cameraX - width, cameraX + width - 1);
                 Assert.InRange(entity.Position.Y, -height, height - 1);
                 Assert.Equal(entity.Position.X, (int)entity.Position.X);
                 Assert.Equal(-0.1f, entity.Z);
