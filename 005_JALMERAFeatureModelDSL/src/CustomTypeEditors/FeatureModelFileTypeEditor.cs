@@ -41,6 +41,10 @@ namespace JALMERA.FeatureModelDSL.CustomTypeEditors
             }
 
             ModelElement element = context.Instance as ModelElement;
+            if (element == null)
+            {
+                return base.EditValue(context, provider, value);
+            }
 
             // Access Windows Forms-based UI Service
             edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
