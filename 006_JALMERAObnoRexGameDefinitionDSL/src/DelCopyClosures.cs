@@ -49,7 +49,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 		/// <returns>true if relationship should be visited</returns>
 		public virtual VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
 		{
-			// The id of the source role is the key looked up below, so a null role cannot be
+			// The id of the role opposite the source role is the key looked up below, so a null role cannot be
 			// decided and is rejected.
 			if (sourceRoleInfo == null)
 			{
@@ -57,7 +57,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			}
 			// Yes forces the visit, while DoNotCare defers to other filters and to the default
 			// instead of forbidding the visit.
-			return DomainRoles.Contains(sourceRoleInfo.Id) ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+			return DomainRoles.Contains(sourceRoleInfo.OppositeDomainRole.Id) ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
 		}
 
 		/// <summary>

@@ -184,7 +184,7 @@ namespace Microsoft.VisualStudio.Modeling
 		internal bool PropagatesDelete { get; private set; }
 		internal PropagatesCopyOption PropagatesCopy { get; private set; }
 
-		internal DomainRoleInfo OppositeDomainRole
+		public DomainRoleInfo OppositeDomainRole
 		{
 			get { return DomainRelationship.DomainRoles.FirstOrDefault(r => r != this); }
 		}
