@@ -180,6 +180,13 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 							// and other exceptions propagate to the caller.
 							SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Error, xmlException);
 						}
+
+						// Rolling back discards every model element read so far.
+						if(serializationResult.Failed)
+						{
+							result = null;
+							readModelTransaction.Rollback();
+						}
 					}
 
 					//Double-check for existence of an Game here before reading from the diagram because
