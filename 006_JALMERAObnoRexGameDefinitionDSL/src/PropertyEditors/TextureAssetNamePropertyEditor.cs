@@ -32,7 +32,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                 context.Instance as Microsoft.VisualStudio.Modeling.Diagrams.PresentationElement;
             // The instance is expected to be a diagram shape whose model element is a Screen;
             // other instances leave pe or screen null.
-            var screen = pe.ModelElement as Screen;
+            var screen = pe != null ? pe.ModelElement as Screen : null;
+            if (screen == null)
+            {
+                return base.EditValue(context, provider, value);
+            }
 
             var listBox = new ListBox();
             // Sorting makes the list alphabetical whatever order the helper returns.
