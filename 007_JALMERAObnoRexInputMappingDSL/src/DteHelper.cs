@@ -23,6 +23,10 @@ namespace JALMERA.ObnoRex.InputMappingDSL
             // Only the first selected project is read; the as cast yields null when the item is
             // not a Project.
             Project proj = projects.GetValue(0) as Project;
+            if (proj == null)
+            {
+                return rootNamespace;
+            }
             foreach (Property property in proj.Properties)
             {
                 if (property.Name == "RootNamespace")
