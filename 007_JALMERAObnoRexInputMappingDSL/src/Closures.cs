@@ -61,7 +61,7 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 			if(sourceRoleInfo == null) throw new ArgumentNullException("sourceRoleInfo");
 			// Roles not in the set return DoNotCare rather than No, so other filters in the chain
 			// still decide.
-			return DomainRoles.Contains(sourceRoleInfo.Id) ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+			return DomainRoles.Contains(sourceRoleInfo.OppositeDomainRole.Id) ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
 		}
 		/// <summary>
 		/// Element visitor method.
