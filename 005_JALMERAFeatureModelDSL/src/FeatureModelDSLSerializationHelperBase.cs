@@ -402,6 +402,13 @@ namespace JALMERA.FeatureModelDSL
 										e,
 										new KeyValuePair<string, object>[] { });
 								}
+
+								// Rolling back discards every model element read so far.
+								if (serializationResult.Failed)
+								{
+									retVal = null;
+									tx.Rollback();
+								}
 							}
 
 							// Covers an empty or unrecognized file: a blank model is created, but
@@ -695,7 +702,7 @@ namespace JALMERA.FeatureModelDSL
 				if (!diagramPartition.Store.TransactionActive) throw new InvalidOperationException(global::JALMERA.FeatureModelDSL.FeatureModelDSLDomainModel.SingletonResourceManager.GetString("MissingTransaction"));
 
 				// A failed model load returns at once without reading the diagram file. The
-				// returned model may then be null or partly read.
+				// returned model is then null.
 				FeatureModel retVal = LoadModel(serializationResult, modelPartition, modelFileName, schemaResolver, validationController, serializerLocator);
 				if (serializationResult.Failed)
 				{
