@@ -117,6 +117,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 								// then true, so no empty root is created and no validation runs.
 								SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Error, e);
 							}
+
+							// Rolling back discards every model element read so far.
+							if (serializationResult.Failed)
+							{
+								modelRoot = null;
+								deserializationTransaction.Rollback();
+							}
 						}
 
 						// Create the model element if not in the file
