@@ -222,15 +222,15 @@ namespace JALMERA.FeatureModelDSL
                         }
                         Debug.Assert(this.derivedClasses != null);
 
-                        DomainClassInfo rootClass = null;
-                        if (this.derivedClasses.TryGetValue(localName, out rootClass) && rootClass != null)
+                        DomainClassInfo derivedClass = null;
+                        if (this.derivedClasses.TryGetValue(localName, out derivedClass) && derivedClass != null)
                         {
                             // Creation is delegated to the subclass's own serializer so the
                             // subclass type is instantiated; this requires that serializer to
                             // derive from AlternativeSerializer.
-                            AlternativeSerializer rootClassSerializer = serializationContext.Directory.GetSerializer(rootClass.Id) as AlternativeSerializer;
-                            Debug.Assert(rootClassSerializer != null, "Cannot find serializer for " + rootClass.Name + "!");
-                            rootElement = rootClassSerializer.CreateInstance(serializationContext, reader, partition);
+                            AlternativeSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as AlternativeSerializer;
+                            Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
+                            rootElement = derivedSerializer.CreateInstance(serializationContext, reader, partition);
                         }
                     }
                 }
@@ -374,12 +374,12 @@ namespace JALMERA.FeatureModelDSL
                         }
                         Debug.Assert(this.derivedClassMonikers != null);
 
-                        DomainClassInfo rootClass = null;
-                        if (this.derivedClassMonikers.TryGetValue(localName, out rootClass) && rootClass != null)
+                        DomainClassInfo derivedClass = null;
+                        if (this.derivedClassMonikers.TryGetValue(localName, out derivedClass) && derivedClass != null)
                         {
-                            AlternativeSerializer rootClassSerializer = serializationContext.Directory.GetSerializer(rootClass.Id) as AlternativeSerializer;
-                            Debug.Assert(rootClassSerializer != null, "Cannot find serializer for " + rootClass.Name + "!");
-                            rootMoniker = rootClassSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+                            AlternativeSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as AlternativeSerializer;
+                            Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
+                            rootMoniker = derivedSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
                         }
                     }
                 }

@@ -237,12 +237,12 @@ namespace JALMERA.FeatureModelDSL
 				// defaults are requested.
 				if (attr != null)
 				{
-					string tmp;
+					string constraintValue;
 					// A value that cannot be converted to string is reported and the property
 					// keeps its current value, so loading continues.
-					if (SerializationUtilities.TryGetValue<string>(serializationContext, attr, out tmp))
+					if (SerializationUtilities.TryGetValue<string>(serializationContext, attr, out constraintValue))
 					{
-						instance.Constraint = tmp;
+						instance.Constraint = constraintValue;
 					}
 					else
 					{

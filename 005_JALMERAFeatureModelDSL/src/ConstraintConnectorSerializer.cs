@@ -476,9 +476,9 @@ namespace JALMERA.FeatureModelDSL
 			ModelElement embeddingParent = DomainClassInfo.FindEmbeddingElement(instance);
 			if (embeddingParent != null)
 			{
-				DomainClassXmlSerializer derivedSerializer = directory.GetSerializer(embeddingParent.GetDomainClass().Id);
-				Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + embeddingParent.GetDomainClass().Name + "!");
-				return derivedSerializer.CalculateQualifiedName(directory, embeddingParent);
+				DomainClassXmlSerializer parentSerializer = directory.GetSerializer(embeddingParent.GetDomainClass().Id);
+				Debug.Assert(parentSerializer != null, "Cannot find serializer for " + embeddingParent.GetDomainClass().Name + "!");
+				return parentSerializer.CalculateQualifiedName(directory, embeddingParent);
 			}
 			return string.Empty;
 		}
@@ -505,9 +505,9 @@ namespace JALMERA.FeatureModelDSL
 			ModelElement embeddingParent = DomainClassInfo.FindEmbeddingElement(instance);
 			if (embeddingParent != null)
 			{
-				DomainClassXmlSerializer derivedSerializer = directory.GetSerializer(embeddingParent.GetDomainClass().Id);
-				Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + embeddingParent.GetDomainClass().Name + "!");
-				return derivedSerializer.GetMonikerQualifier(directory, embeddingParent);
+				DomainClassXmlSerializer parentSerializer = directory.GetSerializer(embeddingParent.GetDomainClass().Id);
+				Debug.Assert(parentSerializer != null, "Cannot find serializer for " + embeddingParent.GetDomainClass().Name + "!");
+				return parentSerializer.GetMonikerQualifier(directory, embeddingParent);
 			}
 			return string.Empty;
 		}

@@ -296,11 +296,11 @@ namespace JALMERA.FeatureModelDSL
 		public override void OnDoubleClick(DiagramPointEventArgs e)
 		{
 			// If the shape's model element is not a Feature, a double-click does nothing.
-			Feature fea = this.ModelElement as Feature;
-			if (fea != null)
+			Feature feature = this.ModelElement as Feature;
+			if (feature != null)
 			{
-				bool isRef = fea.IsReference;
-				string fmFile = fea.DefinitionFeatureModelFile;
+				bool isRef = feature.IsReference;
+				string fmFile = feature.DefinitionFeatureModelFile;
 				// Both conditions are needed: the feature must be a reference and must name a
 				// definition file. If either fails, nothing happens.
 				if (isRef && !String.IsNullOrEmpty(fmFile))
@@ -528,8 +528,7 @@ namespace JALMERA.FeatureModelDSL
 			{
 				// The image is fetched from the resource manager on every read, not cached in the
 				// shape.
-				ResourceManager resourceManager1 = FeatureModelDSLDomainModel.SingletonResourceManager;
-				return ImageHelper.GetImage(resourceManager1.GetObject("AlternativeShapeImage"));
+				return ImageHelper.GetImage(FeatureModelDSLDomainModel.SingletonResourceManager.GetObject("AlternativeShapeImage"));
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace JALMERA.FeatureModelDSL
 				{
 					// The map is created lazily with room for ten entries. Once it exists, the
 					// lookups no longer call Initialize.
-					this.helpKeywords = new Dictionary<String, String>((int)10);
+					this.helpKeywords = new Dictionary<String, String>(10);
 				}
 				return this.helpKeywords;
 			}

@@ -149,12 +149,12 @@ namespace JALMERA.FeatureModelDSL
 				// included; element only selects the partition. Only those without an embedding
 				// link, that is not embedded under another element, are written here.
 				ReadOnlyCollection<ModelElement> extensions                    = element.Partition.ElementDirectory.FindElements(ExtensionElement.DomainClassId, true);
-				IEnumerable<ExtensionElement>    genericExtensionElementsWithEmbeddingElementClass                 =
+				IEnumerable<ExtensionElement>    unembeddedExtensionElements                 =
 					(from e in extensions 
 					where DomainClassInfo.FindEmbeddingElementLink(e) == null 
 					select e).OfType<ExtensionElement>();
 								
-				SerializationUtilities.WriteExtensions(serializationContext, writer, genericExtensionElementsWithEmbeddingElementClass);
+				SerializationUtilities.WriteExtensions(serializationContext, writer, unembeddedExtensionElements);
 			}
 
 			/// <summary>

@@ -140,12 +140,12 @@ namespace JALMERA.FeatureModelDSL
             // or once any error has been recorded.
             while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
             {
-                DomainClassXmlSerializer serializer1 = serializationContext.Directory.GetSerializer(FeatureModelElement.DomainClassId);
-                Debug.Assert(serializer1 != null, "Cannot find serializer for FeatureModelElement!");
+                DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(FeatureModelElement.DomainClassId);
+                Debug.Assert(targetSerializer != null, "Cannot find serializer for FeatureModelElement!");
                 // The short form is tried first. A tag that maps to a moniker of a concrete
                 // subtype yields a reference to the target, which is resolved only after the whole
                 // file is loaded, so links may point at elements that appear later.
-                Moniker monikerForTarget = serializer1.TryCreateMonikerInstance(serializationContext, reader, element, FeatureModelElementReferencesSubFeatureModelElements.DomainClassId, element.Partition);
+                Moniker monikerForTarget = targetSerializer.TryCreateMonikerInstance(serializationContext, reader, element, FeatureModelElementReferencesSubFeatureModelElements.DomainClassId, element.Partition);
                 if (monikerForTarget != null)
                 {
                     // The link is created with the moniker as its target role player, which leaves
@@ -157,9 +157,9 @@ namespace JALMERA.FeatureModelDSL
                 else
                 {
                     Type expectedType = typeof(FeatureModelElementReferencesSubFeatureModelElements);
-                    DomainRelationshipXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(FeatureModelElementReferencesSubFeatureModelElements.DomainClassId) as DomainRelationshipXmlSerializer;
-                    Debug.Assert(serializer2 != null, "Cannot find serializer for FeatureModelElementReferencesSubFeatureModelElements!");
-                    FeatureModelElementReferencesSubFeatureModelElements elementInstance = serializer2.TryCreateInstance(serializationContext, reader, element.Partition) as FeatureModelElementReferencesSubFeatureModelElements;
+                    DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(FeatureModelElementReferencesSubFeatureModelElements.DomainClassId) as DomainRelationshipXmlSerializer;
+                    Debug.Assert(relSerializer != null, "Cannot find serializer for FeatureModelElementReferencesSubFeatureModelElements!");
+                    FeatureModelElementReferencesSubFeatureModelElements elementInstance = relSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as FeatureModelElementReferencesSubFeatureModelElements;
 
                     if (elementInstance != null)
                     {
@@ -405,11 +405,11 @@ namespace JALMERA.FeatureModelDSL
             // and an empty one give the same result.
             if (!serializationContext.Result.Failed && targetLinks.Count > 0)
             {
-                DomainRelationshipXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(FeatureModelElementReferencesSubFeatureModelElements.DomainClassId) as DomainRelationshipXmlSerializer;
-                Debug.Assert(serializer2 != null, "Cannot find serializer for FeatureModelElementReferencesSubFeatureModelElements!");
+                DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(FeatureModelElementReferencesSubFeatureModelElements.DomainClassId) as DomainRelationshipXmlSerializer;
+                Debug.Assert(relSerializer != null, "Cannot find serializer for FeatureModelElementReferencesSubFeatureModelElements!");
                 writer.WriteStartElement("subFeatureModelElements");
                 Type expectedType = typeof(FeatureModelElementReferencesSubFeatureModelElements);
-                foreach (FeatureModelElementReferencesSubFeatureModelElements targetModelElement in targetLinks)
+                foreach (FeatureModelElementReferencesSubFeatureModelElements link in targetLinks)
                 {
                     // The writer stops at the first failure. The wrapper is still closed
                     // afterwards, so the XML stays balanced.
@@ -420,18 +420,18 @@ namespace JALMERA.FeatureModelDSL
                     // The exact link type is written as a moniker of its target. Any subtype of
                     // the link is written in full by its own serializer so that its extra data
                     // survives. The reading side expects this same split.
-                    if (targetModelElement.GetType() != expectedType)
+                    if (link.GetType() != expectedType)
                     {
-                        DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(((ModelElement)targetModelElement).GetDomainClass().Id);
-                        Debug.Assert(serializer != null, "Cannot find serializer for " + ((ModelElement)targetModelElement).GetDomainClass().Name + "!");
-                        serializer.Write(serializationContext, targetModelElement, writer);
+                        DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+                        Debug.Assert(serializer != null, "Cannot find serializer for " + link.GetDomainClass().Name + "!");
+                        serializer.Write(serializationContext, link, writer);
                     }
                     else
                     {
-                        ModelElement targetObj = targetModelElement.TargetFeatureModelElement;
-                        DomainClassXmlSerializer serializer1 = serializationContext.Directory.GetSerializer(targetObj.GetDomainClass().Id);
-                        Debug.Assert(serializer1 != null, "Cannot find serializer for " + targetObj.GetDomainClass().Name + "!");
-                        serializer1.WriteMoniker(serializationContext, targetObj, writer, element, serializer2);
+                        ModelElement targetElement = link.TargetFeatureModelElement;
+                        DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
+                        Debug.Assert(targetSerializer != null, "Cannot find serializer for " + targetElement.GetDomainClass().Name + "!");
+                        targetSerializer.WriteMoniker(serializationContext, targetElement, writer, element, relSerializer);
                     }
                 }
                 writer.WriteEndElement();

@@ -428,22 +428,22 @@ namespace JALMERA.FeatureModelDSL
 			if (allDerivedClasses != null)
 			{
 				DomainClassXmlSerializer serializer;
-				string xmlTagName;
+				string monikerTagName;
 				foreach (DomainClassInfo derivedClass in allDerivedClasses)
 				{
 					serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (serializer != null)
 					{
-						xmlTagName = serializer.MonikerTagName;
+						monikerTagName = serializer.MonikerTagName;
 						// A descendant with an empty moniker tag, such as this class itself, is
 						// not added. The table can therefore be empty, and every lookup in it then
 						// fails.
-						if (!String.IsNullOrEmpty(xmlTagName))
+						if (!String.IsNullOrEmpty(monikerTagName))
 						{
-							Debug.Assert(!derivedClassMonikers.ContainsKey(xmlTagName));
+							Debug.Assert(!derivedClassMonikers.ContainsKey(monikerTagName));
 							// Unlike the element table, abstract descendants are included here,
 							// because only CreateMonikerInstance on their serializer is called.
-							derivedClassMonikers.Add(xmlTagName, derivedClass);
+							derivedClassMonikers.Add(monikerTagName, derivedClass);
 						}
 					}
 				}

@@ -695,9 +695,9 @@ namespace JALMERA.FeatureModelDSL
 					else
 					{
 						ModelElement linkedElement = link.FeatureModelElement;
-						DomainClassXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(linkedElement.GetDomainClass().Id);
-						Debug.Assert(relSerializer != null, "Cannot find serializer for " + linkedElement.GetDomainClass().Name + "!");				
-						relSerializer.Write(serializationContext, linkedElement, writer);
+						DomainClassXmlSerializer elementSerializer = serializationContext.Directory.GetSerializer(linkedElement.GetDomainClass().Id);
+						Debug.Assert(elementSerializer != null, "Cannot find serializer for " + linkedElement.GetDomainClass().Name + "!");				
+						elementSerializer.Write(serializationContext, linkedElement, writer);
 					}
 				}
 				writer.WriteEndElement();

@@ -679,13 +679,13 @@ namespace JALMERA.FeatureModelDSL
 
 		private static void WriteChildElements(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::JALMERA.FeatureModelDSL.Feature element, global::System.Xml.XmlWriter writer)
 		{
-			System.Collections.ObjectModel.ReadOnlyCollection<global::JALMERA.FeatureModelDSL.Constrains> embeddedElements = global::JALMERA.FeatureModelDSL.Constrains.GetLinksToConstrainedFeatures(element);
+			System.Collections.ObjectModel.ReadOnlyCollection<global::JALMERA.FeatureModelDSL.Constrains> constrainsLinks = global::JALMERA.FeatureModelDSL.Constrains.GetLinksToConstrainedFeatures(element);
 			// The constrainedFeatures wrapper is written only when at least one link exists, so a
 			// feature with no constraints produces no empty wrapper element.
-			if (!serializationContext.Result.Failed && embeddedElements.Count > 0)
+			if (!serializationContext.Result.Failed && constrainsLinks.Count > 0)
 			{
 				writer.WriteStartElement("constrainedFeatures");
-				foreach (global::JALMERA.FeatureModelDSL.Constrains newElement in embeddedElements)
+				foreach (global::JALMERA.FeatureModelDSL.Constrains link in constrainsLinks)
 				{
 					// Once the context has failed, the remaining links are not written, but the
 					// wrapper is still closed so that the XML stays well formed.
@@ -694,9 +694,9 @@ namespace JALMERA.FeatureModelDSL
 						break;
 					}
 
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer specializedSerializer = serializationContext.Directory.GetSerializer(newElement.GetDomainClass().Id);
-					global::System.Diagnostics.Debug.Assert(specializedSerializer != null, "Cannot find serializer for " + newElement.GetDomainClass().Name + "!");
-					specializedSerializer.Write(serializationContext, newElement, writer);
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer specializedSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+					global::System.Diagnostics.Debug.Assert(specializedSerializer != null, "Cannot find serializer for " + link.GetDomainClass().Name + "!");
+					specializedSerializer.Write(serializationContext, link, writer);
 				}
 				writer.WriteEndElement();
 			}

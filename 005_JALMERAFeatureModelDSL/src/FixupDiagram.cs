@@ -67,21 +67,21 @@ namespace JALMERA.FeatureModelDSL
 		}
 
         //Methods to get parent
-        public static FeatureModel GetParentForFeature(FeatureModelElement root)
+        public static FeatureModel GetParentForFeature(FeatureModelElement element)
         {
             // Returns null while the element is not embedded in a FeatureModel.
-            FeatureModel parentDiagram = root.FeatureModel;
-            if (parentDiagram == null)
+            FeatureModel featureModel = element.FeatureModel;
+            if (featureModel == null)
                 return null;
-            return parentDiagram;
+            return featureModel;
         }
 
-        public static FeatureModel GetParentForAlternative(FeatureModelElement root)
+        public static FeatureModel GetParentForAlternative(FeatureModelElement element)
         {
-            FeatureModel parentDiagram = root.FeatureModel;
-            if (parentDiagram == null)
+            FeatureModel featureModel = element.FeatureModel;
+            if (featureModel == null)
                 return null;
-            return parentDiagram;
+            return featureModel;
         }
 
 		/// <summary>

@@ -220,11 +220,11 @@ public abstract class ConnectConnectorSerializerBase : BinaryLinkShapeSerializer
 		// Lookups use the same culture-sensitive comparison as the direct tag check in
 		// TryCreateInstance, so both paths match names the same way.
 		derivedClasses = new System.Collections.Generic.Dictionary<string, DomainClassInfo>(System.StringComparer.CurrentCulture);
-		DomainClassInfo modelRoot = domainDataDirectory.GetDomainClass(ConnectConnector.DomainClassId);
-		System.Diagnostics.Debug.Assert(modelRoot != null, "Cannot find DomainClassInfo for ModelRoot!");
+		DomainClassInfo connectorClassInfo = domainDataDirectory.GetDomainClass(ConnectConnector.DomainClassId);
+		System.Diagnostics.Debug.Assert(connectorClassInfo != null, "Cannot find DomainClassInfo for ModelRoot!");
 		// AllDescendants covers every level of derived classes, not only direct subclasses, so
 		// connectors nested deeper in the hierarchy also resolve.
-		System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> allDescendants = modelRoot.AllDescendants;
+		System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> allDescendants = connectorClassInfo.AllDescendants;
 		if (allDescendants != null)
 		{
 			System.Type modelType;
@@ -338,9 +338,9 @@ public abstract class ConnectConnectorSerializerBase : BinaryLinkShapeSerializer
 	{
 		System.Diagnostics.Debug.Assert(derivedClassMonikers == null);
 		derivedClassMonikers = new System.Collections.Generic.Dictionary<string, DomainClassInfo>(System.StringComparer.CurrentCulture);
-		DomainClassInfo modelRoot = domainDataDirectory.GetDomainClass(ConnectConnector.DomainClassId);
-		System.Diagnostics.Debug.Assert(modelRoot != null, "Cannot find DomainClassInfo for ModelRoot!");
-		System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> allDescendants = modelRoot.AllDescendants;
+		DomainClassInfo connectorClassInfo = domainDataDirectory.GetDomainClass(ConnectConnector.DomainClassId);
+		System.Diagnostics.Debug.Assert(connectorClassInfo != null, "Cannot find DomainClassInfo for ModelRoot!");
+		System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> allDescendants = connectorClassInfo.AllDescendants;
 		if (allDescendants != null)
 		{
 			DomainClassXmlSerializer serializer;
