@@ -232,18 +232,18 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			{
 				// An element's owning domain model Id selects the resolver that handles its
 				// monikers.
-				Guid uniquifier = ((DomainObjectInfo) element.GetDomainClass().DomainModel).Id;
+				Guid domainModelId = ((DomainObjectInfo) element.GetDomainClass().DomainModel).Id;
 				IMonikerResolver resolver = null;
-				if (resolvers.TryGetValue(uniquifier, out resolver) && resolver != null)
+				if (resolvers.TryGetValue(domainModelId, out resolver) && resolver != null)
 				{
-					SimpleMonikerResolver reresolver = resolver as SimpleMonikerResolver;
-					if (reresolver != null)
+					SimpleMonikerResolver simpleResolver = resolver as SimpleMonikerResolver;
+					if (simpleResolver != null)
 					{
 						try
 						{
 							// Registering every element with its resolver is what makes duplicate
 							// monikers show up. A clash surfaces as AmbiguousMonikerException.
-							reresolver.ProcessAddedElement(element);
+							simpleResolver.ProcessAddedElement(element);
 						}
 						catch (AmbiguousMonikerException ex)
 						{
@@ -258,10 +258,10 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			// dictionary emptied afterwards.
 			foreach (var resolver in resolvers.Values)
 			{
-				SimpleMonikerResolver smr = resolver as SimpleMonikerResolver;
-				if (smr != null)
+				SimpleMonikerResolver simpleResolver = resolver as SimpleMonikerResolver;
+				if (simpleResolver != null)
 				{
-					smr.Dispose();
+					simpleResolver.Dispose();
 				}
 			}
 			resolvers.Clear();

@@ -217,22 +217,22 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			   "Cannot find DomainClassInfo for ModelRoot!"
 			);
 
-			// Iterate through all the derived properties to populate the lookup table
-			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedProperties = root.AllDescendants;
-			if (derivedProperties != null)
-				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo derivedProperty in derivedProperties)
+			// Iterate through all the derived classes to populate the lookup table
+			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> descendants = root.AllDescendants;
+			if (descendants != null)
+				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo descendant in descendants)
 				{
-					global::System.Type implementationClassType = derivedProperty.ImplementationClass;
+					global::System.Type implementationClassType = descendant.ImplementationClass;
 					if (implementationClassType.IsAbstract) // We don't need anything for abstract classes
 						continue;
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer propertySerializer = serializationContext.Directory.GetSerializer(derivedProperty.Id);
-					if (propertySerializer != null) // if null this might be not the main implementation subclass
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
+					if (descendantSerializer != null) // if null this might be not the main implementation subclass
 					{
-						string xmlTagName = propertySerializer.XmlTagName;
+						string xmlTagName = descendantSerializer.XmlTagName;
 						if (!string.IsNullOrEmpty(xmlTagName))
 						{
 							System.Diagnostics.Debug.Assert(!derivedClasses.ContainsKey(xmlTagName));
-							derivedClasses.Add(xmlTagName, derivedProperty);
+							derivedClasses.Add(xmlTagName, descendant);
 						}
 					}
 				}
@@ -352,19 +352,19 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			   "Cannot find DomainClassInfo for ModelRoot!"
 			);
 
-			// Iterate through all the derived properties to populate the lookup table
-			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedProperties = root.AllDescendants;
-			if (derivedProperties != null)
-				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo derivedProperty in derivedProperties)
+			// Iterate through all the derived classes to populate the lookup table
+			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> descendants = root.AllDescendants;
+			if (descendants != null)
+				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo descendant in descendants)
 				{
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer propertySerializer = serializationContext.Directory.GetSerializer(derivedProperty.Id);
-					if (propertySerializer != null) // if null this might be not the main implementation subclass
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
+					if (descendantSerializer != null) // if null this might be not the main implementation subclass
 					{
-						string monikerTagName = propertySerializer.MonikerTagName;
+						string monikerTagName = descendantSerializer.MonikerTagName;
 						if (!string.IsNullOrEmpty(monikerTagName))
 						{
 							System.Diagnostics.Debug.Assert(!derivedClassMonikers.ContainsKey(monikerTagName));
-							derivedClassMonikers.Add(monikerTagName, derivedProperty);
+							derivedClassMonikers.Add(monikerTagName, descendant);
 						}
 					}
 				}

@@ -419,16 +419,16 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
                         new CodeStatement[] { disposeTransaction });
                     
                     // Initialize store validation
-                    string sacValidationCategories = requiresArguments[requiresValidationParameter];
+                    string validationCategories = requiresArguments[requiresValidationParameter];
                     CodeMethodInvokeExpression validationInvocation = null;
                     // Validation is emitted only when categories are given; an empty "Validation"
                     // argument, which is the default, skips it.
-                    if (!string.IsNullOrEmpty(sacValidationCategories))
+                    if (!string.IsNullOrEmpty(validationCategories))
                     {
                         validationInvocation = new CodeMethodInvokeExpression(
                             new CodeThisReferenceExpression(),
                             "ValidateStore",
-                            new CodePrimitiveExpression(sacValidationCategories),
+                            new CodePrimitiveExpression(validationCategories),
                             new CodePropertyReferenceExpression(new CodeThisReferenceExpression(), "Errors"));
                     }
 

@@ -37,11 +37,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 		/// <summary>
 		/// The qualified name of the element, as its serializer calculates it.
 		/// </summary>
-		protected override string CalculateQualifiedName(ModelElement mel)
+		protected override string CalculateQualifiedName(ModelElement element)
 		{
-			if (IsDisposed || directory == null || mel == null) return string.Empty;
-			DomainClassXmlSerializer xsd = directory.GetSerializer(mel.GetDomainClass().Id);
-			return xsd != null ? xsd.CalculateQualifiedName(directory, mel) : string.Empty;
+			if (IsDisposed || directory == null || element == null) return string.Empty;
+			DomainClassXmlSerializer serializer = directory.GetSerializer(element.GetDomainClass().Id);
+			return serializer != null ? serializer.CalculateQualifiedName(directory, element) : string.Empty;
 		}
 
 		/// <summary>

@@ -308,11 +308,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			}
 		}
 
-		private MemoryStream InternalSaveModel(SerializationResult so, Game modelRoot, string fileName, Encoding encoding, bool writeOptionalPropertiesWithDefaultValue)
+		private MemoryStream InternalSaveModel(SerializationResult serializationResult, Game modelRoot, string fileName, Encoding encoding, bool writeOptionalPropertiesWithDefaultValue)
 		{
-			Debug.Assert(so != null);
+			Debug.Assert(serializationResult != null);
 			Debug.Assert(modelRoot != null);
-			Debug.Assert(!so.Failed);
+			Debug.Assert(!serializationResult.Failed);
 
 			MemoryStream modelStream = new MemoryStream();
 
@@ -320,7 +320,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			Debug.Assert(modelRootSerializer != null, "Cannot find serializer for " + modelRoot.GetDomainClass().Name + "!");
 			if(modelRootSerializer != null)
 			{
-				SerializationContext modelSerializationContext = new SerializationContext(Directory, fileName, so);
+				SerializationContext modelSerializationContext = new SerializationContext(Directory, fileName, serializationResult);
 				modelSerializationContext.WriteOptionalPropertiesWithDefaultValue = writeOptionalPropertiesWithDefaultValue;
 
 				XmlWriterSettings writerSettings = new XmlWriterSettings();

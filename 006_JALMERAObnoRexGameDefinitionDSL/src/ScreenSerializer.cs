@@ -559,11 +559,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			Debug.Assert(classInfo != null, "Cannot find DomainClassInfo for ModelRoot!");
 
 			// The magic bullet to loop thru your derived classes.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = classInfo.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = classInfo.AllDescendants;
+			if (descendants != null)
 			{
 				// Foreach derived class, its not abstract (i.e. can be serialized) and its not Screen itself, create the lookup entry.
-				foreach ( DomainClassInfo derivedClass in derivedClasses )
+				foreach ( DomainClassInfo derivedClass in descendants )
 				{
 					// Skip if it's abstract.
 					Type derivedType = derivedClass.ImplementationClass;
@@ -728,11 +728,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			Debug.Assert(classInfo != null, "Cannot find DomainClassInfo for ModelRoot!");
 
 			// The magic bullet to loop thru your derived classes.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = classInfo.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = classInfo.AllDescendants;
+			if (descendants != null)
 			{
 				// Foreach derived class that has a serializer with a moniker tag name, create the lookup entry.
-				foreach ( DomainClassInfo derivedClass in derivedClasses )
+				foreach ( DomainClassInfo derivedClass in descendants )
 				{
 					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (derivedSerializer != null)

@@ -108,7 +108,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			// GetLinkedElement takes the role the given element plays and returns the player of
 			// the opposite role. The "as" cast yields null when no transition is linked or the
 			// player is of another type, so callers must handle null.
-			return (global::JALMERA.ObnoRex.GameDefinitionDSL.Transition) ((global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionHasTransitionTrigger.TransitionTriggerDomainRoleId)) as global::JALMERA.ObnoRex.GameDefinitionDSL.Transition);
+			return global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionHasTransitionTrigger.TransitionTriggerDomainRoleId) as global::JALMERA.ObnoRex.GameDefinitionDSL.Transition;
 		}
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 			// Same pattern as GetTransition: the Transition role id names the side of the given
 			// element, and the result is the trigger at the other end, or null when none is
 			// linked.
-			return (global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionTrigger) ((global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionHasTransitionTrigger.TransitionDomainRoleId)) as global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionTrigger);
+			return global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionHasTransitionTrigger.TransitionDomainRoleId) as global::JALMERA.ObnoRex.GameDefinitionDSL.TransitionTrigger;
 		}
 
 		/// <summary>

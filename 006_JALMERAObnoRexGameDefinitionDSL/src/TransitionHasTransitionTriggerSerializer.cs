@@ -469,7 +469,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 		/// <summary>
 		/// Calculates the qualified name for an object parented by the relationship.
 		/// </summary>
-		/// <param name="directory">The DirectorySerializer is a cache of class serializers, such that if the calculation requires other serializer calls, it won't have to construct a new one when a class serializer is used repeatedly.</param>
+		/// <param name="directory">The DomainXmlSerializerDirectory is a cache of class serializers, such that if the calculation requires other serializer calls, it won't have to construct a new one when a class serializer is used repeatedly.</param>
 		/// <param name="element">The object that needs a qualified name calculation.</param>
 		/// <returns>The result is the string representing the qualified name.</returns>
 		public override string CalculateQualifiedName(global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, global::Microsoft.VisualStudio.Modeling.ModelElement element)
@@ -495,7 +495,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL
 		/// <summary>
 		/// Calculates the qualifier for a moniker of an object parented by the relationship.
 		/// </summary>
-		/// <param name="directory">The DirectorySerializer is a cache of class serializers, such that if the calculation requires other serializer calls, it won't have to construct a new one when a class serializer is used repeatedly.</param>
+		/// <param name="directory">The DomainXmlSerializerDirectory is a cache of class serializers, such that if the calculation requires other serializer calls, it won't have to construct a new one when a class serializer is used repeatedly.</param>
 		/// <param name="element">The object that needs an qualifier calculation.</param>
 		/// <returns>The result is the string representing the moniker qualifier.</returns>
 		public override string GetMonikerQualifier(global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, global::Microsoft.VisualStudio.Modeling.ModelElement element)

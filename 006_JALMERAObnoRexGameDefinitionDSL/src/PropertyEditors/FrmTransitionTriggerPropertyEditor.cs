@@ -179,7 +179,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
             this.Name = "FrmTransitionTriggerPropertyEditor";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Screen Transition Event";
-            this.Load += new System.EventHandler(this.FrmTransitionEventPropertyEditor_Load);
+            this.Load += new System.EventHandler(this.FrmTransitionTriggerPropertyEditor_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -225,7 +225,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
             get { return this.txtCustomMethodName.Text; }
         }
 
-        private void FrmTransitionEventPropertyEditor_Load(object sender, EventArgs e)
+        private void FrmTransitionTriggerPropertyEditor_Load(object sender, EventArgs e)
         {
             // Enum values are added rather than strings, so ToString gives back the names that the
             // Button property parses.
@@ -273,7 +273,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            bool exceptionOccurred = false;
+            bool hasInvalidInput = false;
 
             if (this.IsCustomMethodEvent)
             {
@@ -282,7 +282,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                 if (!CodeDomProvider.CreateProvider("C#").IsValidIdentifier(this.txtCustomMethodName.Text))
                 {
                     Util.ShowError(this.txtCustomMethodName.Text + " is an invalid method name.");
-                    exceptionOccurred = true;
+                    hasInvalidInput = true;
                 }
             }
 
@@ -295,11 +295,11 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                 if (!double.TryParse(this.txtDelay.Text, out result) || result <= 0.0)
                 {
                     Util.ShowError("Invalid timer delay: " + this.txtDelay.Text);
-                    exceptionOccurred = true;
+                    hasInvalidInput = true;
                 }
             }
 
-            if (!exceptionOccurred)
+            if (!hasInvalidInput)
             {
                 this.DialogResult = DialogResult.OK;
                 this.Close();

@@ -45,10 +45,10 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
             listBox.Click += new EventHandler(listBox_Click);
             listBox.BorderStyle = BorderStyle.None;
 
-            List<string> textureAssetNames = DteHelper.GetAssetNamesUnderContentSubfolder(GetContentSubDirectory(screen.Game));
-            foreach (var textureAssetName in textureAssetNames)
+            List<string> assetNames = DteHelper.GetAssetNamesUnderContentSubfolder(GetContentSubDirectory(screen.Game));
+            foreach (var assetName in assetNames)
             {
-                listBox.Items.Add(textureAssetName);
+                listBox.Items.Add(assetName);
             }
             
             // Selects the current value if it is in the list; if not, nothing is selected.

@@ -30,7 +30,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                 {
                     FrmTransitionTriggerPropertyEditor frm = new FrmTransitionTriggerPropertyEditor();
 
-                    List<Transition> selectedTransition = new List<Transition>();
+                    List<Transition> selectedTransitions = new List<Transition>();
 
                     // Show the Dialog. If the user clicked OK then set the trigger.
                     if (edSvc.ShowDialog(frm) == DialogResult.OK)
@@ -42,7 +42,7 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                             PresentationElement presentation = (context.Instance as PresentationElement);
                             // A presentation element whose model element is not a Transition
                             // yields null here.
-                            selectedTransition.Add(presentation.ModelElement as Transition);
+                            selectedTransitions.Add(presentation.ModelElement as Transition);
                         }
                         else if (context.Instance is object[])
                         {
@@ -53,12 +53,12 @@ namespace JALMERA.ObnoRex.GameDefinitionDSL.PropertyEditors
                                 if (o is PresentationElement)
                                 {
                                     PresentationElement presentation = (o as PresentationElement);
-                                    selectedTransition.Add(presentation.ModelElement as Transition);
+                                    selectedTransitions.Add(presentation.ModelElement as Transition);
                                 }
                             }
                         }
 
-                        foreach (Transition transition in selectedTransition)
+                        foreach (Transition transition in selectedTransitions)
                         {
                             //Make sure Set the property Transition Trigger
                             UpdateTransitionTrigger(transition, frm);
