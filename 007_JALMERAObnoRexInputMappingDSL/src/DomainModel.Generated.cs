@@ -176,13 +176,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 				// already holds; nothing is reported for it.
 				if (attrValueSourceButton != null) // No default value 
 				{
-					global::JALMERA.ObnoRex.InputMappingDSL.Xbox360ControllerButton stringValueSourceButton;
+					global::JALMERA.ObnoRex.InputMappingDSL.Xbox360ControllerButton valueOfSourceButton;
 					// The raw text is unescaped before parsing, and the enum parse decides
 					// acceptance; on failure a warning names the attribute and the raw, still
 					// escaped text, and the property keeps its prior value.
-					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<global::JALMERA.ObnoRex.InputMappingDSL.Xbox360ControllerButton>(global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(attrValueSourceButton), out stringValueSourceButton))
+					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<global::JALMERA.ObnoRex.InputMappingDSL.Xbox360ControllerButton>(global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(attrValueSourceButton), out valueOfSourceButton))
 					{
-						instanceOfInputMapping.SourceButton = stringValueSourceButton;
+						instanceOfInputMapping.SourceButton = valueOfSourceButton;
 					}
 					else
 					{
@@ -199,12 +199,12 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 				string attrValueTargetKey = reader.GetAttribute("targetKey");
 				if (attrValueTargetKey != null) // No default value 
 				{
-					global::Microsoft.Xna.Framework.Input.Keys byteValueTargetKey;
+					global::Microsoft.Xna.Framework.Input.Keys valueOfTargetKey;
 					// The same rule applies to the key: unparsable text is reported and ignored
 					// rather than stopping the read.
-					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<global::Microsoft.Xna.Framework.Input.Keys>(global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(attrValueTargetKey), out byteValueTargetKey))
+					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<global::Microsoft.Xna.Framework.Input.Keys>(global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(attrValueTargetKey), out valueOfTargetKey))
 					{
-						instanceOfInputMapping.TargetKey = byteValueTargetKey;
+						instanceOfInputMapping.TargetKey = valueOfTargetKey;
 					}
 					else
 					{

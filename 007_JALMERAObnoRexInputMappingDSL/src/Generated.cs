@@ -1099,13 +1099,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL {
 				this.Initialize();
 			}
 			
-			string key;
+			string keyword;
 			// The key is the runtime type's full name, so a subclass needs its own entry and does
 			// not inherit its base class's keyword. For example, an InputMappingCollection is
 			// looked up as "JALMERA.ObnoRex.InputMappingDSL.InputMappingCollection".
-			if (this.helpKeywords.TryGetValue(modelElement.GetType().FullName, out key))
+			if (this.helpKeywords.TryGetValue(modelElement.GetType().FullName, out keyword))
 			{
-				return key;
+				return keyword;
 			}
 
 			// An unknown element gives an empty string, never null, so callers can test with
@@ -1130,13 +1130,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL {
 				this.Initialize();
 			}
 			
-			string key;
+			string keyword;
 			// The key is the relationship's implementation class name, then "/", then the role
 			// name. For example, the collection's role in the link class would be
 			// "JALMERA.ObnoRex.InputMappingDSL.InputMappingCollectionHasInputMappings/InputMappingCollection".
-			if (this.helpKeywords.TryGetValue(domainRole.DomainRelationship.ImplementationClass.FullName + "/" + domainRole.Name, out key))
+			if (this.helpKeywords.TryGetValue(domainRole.DomainRelationship.ImplementationClass.FullName + "/" + domainRole.Name, out keyword))
 			{
-				return key;
+				return keyword;
 			}
 
 			return string.Empty;
@@ -1159,13 +1159,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL {
 				this.Initialize();
 			}
 			
-			string key;
+			string keyword;
 			// The key is the declaring class's implementation name, then "/", then the property
 			// name, for example "JALMERA.ObnoRex.InputMappingDSL.InputMappingCollection/Name".
 			// A property inherited from a base class is found under the base class's name.
-			if (this.helpKeywords.TryGetValue(domainProperty.DomainClass.ImplementationClass.FullName + "/" + domainProperty.Name, out key))
+			if (this.helpKeywords.TryGetValue(domainProperty.DomainClass.ImplementationClass.FullName + "/" + domainProperty.Name, out keyword))
 			{
-				return key;
+				return keyword;
 			}
 
 			return string.Empty;

@@ -885,11 +885,11 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 							
 							// Need a local variable of type InputMappingDSLSerializationBehaviorSchemaValidationCallback to allow the
 							// scoping to work properly.
-							InputMappingDSLSerializationBehaviorSchemaValidationCallback sc = new InputMappingDSLSerializationBehaviorSchemaValidationCallback(serializationContext);
-							settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(sc.Handler);
+							InputMappingDSLSerializationBehaviorSchemaValidationCallback callback = new InputMappingDSLSerializationBehaviorSchemaValidationCallback(serializationContext);
+							settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(callback.Handler);
 							using(XmlReader validatingReader = XmlReader.Create(reader, settings))
 							{
-								sc.Reader = validatingReader;
+								callback.Reader = validatingReader;
 								Read(serializationContext, element, validatingReader);
 							}
 							// The body has already been read through the validating reader, so the

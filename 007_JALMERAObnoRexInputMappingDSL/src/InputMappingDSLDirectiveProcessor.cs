@@ -216,13 +216,13 @@ namespace JALMERA.ObnoRex.InputMappingDSL
                 // Set the output encoding to match that of the model.  If the model does not support encoding
                 // information Host.SetOutputEncoding is not called and it is the responsibility of the template
                 // author to ensure that the correct encoding is selected.
-                string encodingName = requiresArguments[requiresFileParameter];
+                string fileName = requiresArguments[requiresFileParameter];
                 // Encoding is set only for a non-empty path that exists on disk. The false
                 // argument does not force the encoding over any the template has chosen.
-                if (!string.IsNullOrEmpty(encodingName)
-                    && File.Exists(encodingName))
+                if (!string.IsNullOrEmpty(fileName)
+                    && File.Exists(fileName))
                 {
-                    this.Host.SetOutputEncoding(EncodingHelper.GetEncoding(encodingName), false);
+                    this.Host.SetOutputEncoding(EncodingHelper.GetEncoding(fileName), false);
                 }
 
                 // Generate code
@@ -267,7 +267,7 @@ namespace JALMERA.ObnoRex.InputMappingDSL
                             new CodePrimitiveExpression(null));
 
                     CodeAssignStatement fileAssignStatement = new CodeAssignStatement(
-                        new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), providesArguments[defaultProvidesModelParameter].ToLower(CultureInfo.InvariantCulture) + "Value"),
+                        new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), providesArguments[providesModelParameter].ToLower(CultureInfo.InvariantCulture) + "Value"),
                         loadModel);
 
                     // Loading happens inside a "Load" transaction started with true as its second
@@ -307,17 +307,17 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 
                     // Generate model validation code if requested.
                     CodeMethodInvokeExpression validation = null;
-                    string load;
+                    string validationCategories;
                     // Any non-empty Validation value is passed through verbatim as the first
                     // argument of ValidateStore, and its results are written to this.Errors.
                     // Validation runs after the try/finally, so it is reached only when the load
                     // succeeded.
-                    if (!string.IsNullOrEmpty(load = requiresArguments[requiresValidationParameter]))
+                    if (!string.IsNullOrEmpty(validationCategories = requiresArguments[requiresValidationParameter]))
                     {
                         validation = new CodeMethodInvokeExpression(
                             new CodeThisReferenceExpression(),
                             "ValidateStore",
-                            new CodePrimitiveExpression(load),
+                            new CodePrimitiveExpression(validationCategories),
                             new CodePropertyReferenceExpression(new CodeThisReferenceExpression(), "Errors"));
                     }
 

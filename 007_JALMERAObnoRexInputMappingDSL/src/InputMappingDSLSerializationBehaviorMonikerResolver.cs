@@ -44,16 +44,16 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 		/// Given a ModelElement instance, calculates the qualified name or returns string.Empty if the Element should
 		/// be monkierized by name.
 		/// </summary>
-		/// <param name="mel">The ModelElement instance</param>
+		/// <param name="element">The ModelElement instance</param>
 		/// <returns>The qualified name of the ModelElement or string.Empty</returns>
-		protected override string CalculateQualifiedName(ModelElement mel)
+		protected override string CalculateQualifiedName(ModelElement element)
 		{
 			// After disposal, or with a null element, an empty name is returned instead of
 			// throwing.
-			if (IsDisposed || directory == null || mel == null) return string.Empty;
+			if (IsDisposed || directory == null || element == null) return string.Empty;
 			string result = string.Empty;
-			DomainClassXmlSerializer xsd = directory.GetSerializer(mel.GetDomainClass().Id);
-			if (xsd != null) result = xsd.CalculateQualifiedName(directory, mel);
+			DomainClassXmlSerializer serializer = directory.GetSerializer(element.GetDomainClass().Id);
+			if (serializer != null) result = serializer.CalculateQualifiedName(directory, element);
 			return result;
 		}
 	

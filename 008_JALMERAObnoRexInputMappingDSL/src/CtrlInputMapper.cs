@@ -350,9 +350,9 @@ namespace JALMERA.ObnoRex.InputMappingDSL
             string rootNamespace = string.Empty;
 
             //Get service provider, DTE from the serviceprovider
-            var serviceProvider = docView.DocData.Store.GetService(typeof(DTE)) as DTE;
-            object[] projectsObject = serviceProvider.ActiveSolutionProjects as object[];
-            Project project = projectsObject[0] as Project;
+            var dte = docView.DocData.Store.GetService(typeof(DTE)) as DTE;
+            object[] projects = dte.ActiveSolutionProjects as object[];
+            Project project = projects[0] as Project;
 
             foreach (Property property in project.Properties)
             {
@@ -409,8 +409,8 @@ namespace JALMERA.ObnoRex.InputMappingDSL
 
         private bool IsPlayerValueAndCheckboxOutOfSync(Players player, CheckBox checkbox)
         {
-            // True when the flag and the box disagree. For example, with TargetPlayers = PlayerOne
-            // | PlayerThree and chkPlayer2 checked, the PlayerTwo test gives false against true,
+            // True when the flag and the box disagree. For example, with TargetPlayers = Player1
+            // | Player3 and chkPlayer2 checked, the Player2 test gives false against true,
             // so they are out of sync.
             return ((this.InputMappingCollection.TargetPlayers & player) == player) != checkbox.Checked;
         }
