@@ -38,12 +38,12 @@ namespace ArcadEngine.Core
         public void SetRandomPositionInScreen()
         {
             // Half the visible width at Z 0; truncated to an integer.
-            int width = (int)SpriteManager.Camera.RelativeXEdgeAt(0);
-            int height = (int)SpriteManager.Camera.RelativeYEdgeAt(0);
+            int halfWidth = (int)SpriteManager.Camera.RelativeXEdgeAt(0);
+            int halfHeight = (int)SpriteManager.Camera.RelativeYEdgeAt(0);
 
             // Range is centred on the camera position; the upper bound is exclusive.
-            float x = SpriteManager.Camera.X + FlatRedBallServices.Random.Next(-width, width);
-            float y = SpriteManager.Camera.Y + FlatRedBallServices.Random.Next(-height, height);
+            float x = SpriteManager.Camera.X + FlatRedBallServices.Random.Next(-halfWidth, halfWidth);
+            float y = SpriteManager.Camera.Y + FlatRedBallServices.Random.Next(-halfHeight, halfHeight);
 
             Position = new Vector3(x, y, 0);
             // Overrides the Z of 0 set just above, so every randomly placed entity lands at -0.1.
