@@ -141,11 +141,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			return serializer != null && !string.IsNullOrEmpty(serializer.MonikerTagName);
 		}
 
-		protected override string CalculateQualifiedName(ModelElement mel)
+		protected override string CalculateQualifiedName(ModelElement element)
 		{
-			if (IsDisposed || directory == null || mel == null) return string.Empty;
-			DomainClassXmlSerializer serializer = directory.GetSerializer(mel.GetDomainClass().Id);
-			return serializer == null ? string.Empty : serializer.CalculateQualifiedName(directory, mel);
+			if (IsDisposed || directory == null || element == null) return string.Empty;
+			DomainClassXmlSerializer serializer = directory.GetSerializer(element.GetDomainClass().Id);
+			return serializer == null ? string.Empty : serializer.CalculateQualifiedName(directory, element);
 		}
 	}
 }
