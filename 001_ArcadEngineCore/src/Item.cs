@@ -17,8 +17,8 @@ namespace ArcadEngine.Core
 		private void SetCollisionBounds()
 		{
 			Circle circle = new Circle();
-			// Radius equals the full texture width, e.g. a 32-pixel texture gives radius 32.
-			circle.Radius = Texture.Width;
+			// Radius is half the drawn width in world units (ScaleX, set from the pixel size).
+			circle.Radius = ScaleX;
 			SetCollision(circle);
 		}
 	}

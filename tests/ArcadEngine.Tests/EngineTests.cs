@@ -119,12 +119,13 @@ namespace ArcadEngine.Tests
         }
 
         [Fact]
-        public void Item_HasACollisionCircleAsWideAsItsTexture()
+        public void Item_HasACollisionCircleAsWideAsItsSprite()
         {
             var item = new Item(new Texture2D(demo.Game.GraphicsDevice, 32, 16));
             SpriteManager.RemoveSprite(item);
 
-            Assert.Equal(32, item.CollisionCircle.Radius);
+            // 32 pixels of .03 units: drawn 0.96 units wide.
+            Assert.Equal(0.48, item.CollisionCircle.Radius, 5);
             Assert.Equal(-0.1f, item.Z);
         }
 
