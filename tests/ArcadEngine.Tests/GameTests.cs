@@ -91,6 +91,7 @@ namespace ArcadEngine.Tests
         [Theory]
         [InlineData("DemoGame.Screens.Player1WinsScreen", "bgPlayer1Wins")]
         [InlineData("DemoGame.Screens.Player2WinsScreen", "bgPlayer2Wins")]
+        [InlineData("DemoGame.Screens.EndScreen", "bgEnd")]
         public void WinScreen_ShowsOwnBackgroundWithEndMusicAndWaitsForStart(string screen, string background)
         {
             demo.Show(screen);

@@ -17,6 +17,10 @@ namespace DemoGame.Screens
             MusicAssetName = "mscEnd";
             PlayMusicInLoop = true;
 
+            if(createBackgroundPicture ==  true)
+            {
+                CreateStaticBackground("Content\\Textures\\bgEnd");
+            }
 		}
 
         /// <summary>
